@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class RearLookAt : MonoBehaviour {
+
+	public Transform target;
+
+	  /// <summary>
+	  /// Turns this object to face directly away from target, using local positions, so both need
+	  /// the same parent space.
+	  /// </summary>
+	  void Update() {
+		    // direction from target to this object
+		    Vector3 right = transform.localPosition - target.localPosition;
+		 
+		    // create the new rotation
+		    Quaternion rot = Quaternion.LookRotation(right);
+ 		    // and apply it
+		    transform.localRotation = rot;
+	  }
+	  
+	  
+}
