@@ -13,9 +13,8 @@ public class BackgroundMusic : MonoBehaviour
 	}
 	void Start() 
 	{
-		// The countdown uses the length of the clip assigned in the scene, read before the intro
-		// clip replaces it.
-		dec=audio.clip.length;
+		// The countdown is the intro's length.
+		dec=intro.length;
 		afterIntro = false;
 		audio.loop = false;
 		audio.clip = intro;

@@ -81,6 +81,7 @@ public class BtnAction : MonoBehaviour {
 			GameObject.Find("laps").guiText.text = ""+PlayerPrefs.GetInt("laps");
 			GameObject.Find("musicName").guiText.text = ""+PlayerPrefs.GetInt("music");
 			video();
+			mapTxt();
 		}
 		
 		

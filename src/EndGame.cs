@@ -25,8 +25,8 @@ public class EndGame : MonoBehaviour {
 		setValue("best-lapT",Mathf.Max(MotorControl.maxLap-1,1));
 		setValue("scratchesT",MotorControl.lightAccidents);
 		setValue("colissionsT",MotorControl.badAccidents);
-		// Integer division: 25 collisions show as 2.
-		setValue("opponents-colissionT",Mathf.CeilToInt(MotorControl.opponentColide/10));
+		// A tenth of the collisions, rounded up: 25 collisions show as 3.
+		setValue("opponents-colissionT",Mathf.CeilToInt(MotorControl.opponentColide/10f));
 		setValue("scoreT",PlayerPrefs.GetInt("score"));
 		setValue("performanceT",MotorControl.perf);
 		

@@ -1485,7 +1485,7 @@ public class MotorControl : MonoBehaviour {
 		
 		masina.transform.localEulerAngles= masinaRotatio;
 		
-		for (int i =0 ;i<roti.Length 	-1 ;i++)
+		for (int i =0 ;i<roti.Length ;i++)
 		{
 			roti[i].transform.localEulerAngles= rota;
 		}
@@ -1498,11 +1498,11 @@ public class MotorControl : MonoBehaviour {
 		if (name=="Player")
 		{
 			
-			// The whole seconds are rounded up, and the fraction shown is the time to the next
-			// whole second. For example, 65.25 s becomes minute 1, second 6, fraction "750", which
-			// displays as "1:06.750".
-			int minx = Mathf.CeilToInt(timeRace) / 60;
-			int secs = Mathf.CeilToInt(timeRace) - minx*60;
+			// The whole seconds are rounded down, and the fraction shown is the time past the
+			// whole second. For example, 65.25 s becomes minute 1, second 5, fraction "250", which
+			// displays as "1:05.250".
+			int minx = Mathf.FloorToInt(timeRace) / 60;
+			int secs = Mathf.FloorToInt(timeRace) - minx*60;
 			
 			float fl = -timeRace + secs;
 			

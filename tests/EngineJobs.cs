@@ -25,10 +25,11 @@ public class EngineJobs
 		{
 			Thread.Sleep(300);
 			timer.Dispose();
+			Thread.Sleep(100);
 			int stopped = interval;
 			Thread.Sleep(100);
 			Assert.True(stopped >= 3);
-			Assert.InRange(interval, stopped, stopped + 1);
+			Assert.Equal(stopped, interval);
 		}
 		Assert.Equal(1, timeout);
 	}

@@ -25,3 +25,33 @@ static class Play
 
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }
+
+static class Race
+{
+	// From a new game through the menu to the race, with tilt or arrows chosen; the light has not counted yet.
+	public static void Start(bool arrows = false, int laps = 3)
+	{
+		Play.NewGame();
+		PlayerPrefs.SetInt("laps", laps);
+		Play.Run("load Menu", "click playButton", "frames 1", "click arrowCheck", "frames 1");
+		if (!arrows) Play.Run("click accelCheck", "frames 1");
+		Play.Run("click start", "frames 2");
+	}
+
+	public static MotorControl Player { get { return Play.Get<MotorControl>("Player"); } }
+
+	// The player rides, steering by tilt toward the next checkpoint, for that many frames or until the scene changes.
+	public static void Ride(int frames, bool accelerate = true)
+	{
+		if (accelerate) Play.Run("press acceleration");
+		for (int i = 0; i < frames && Application.loadedLevelName == "Map1"; i++)
+		{
+			Transform t = Player.transform;
+			Vector3 to = Player.currCheckP.transform.position - t.position;
+			float bearing = (float)(System.Math.Atan2(to.x, to.z) * 180 / System.Math.PI);
+			float turn = Mathf.Repeat(bearing - t.eulerAngles.y + 180, 360) - 180;
+			Play.Run("tilt " + Mathf.Clamp(turn / 10, -1, 1), "frames 1");
+		}
+		if (accelerate && Application.loadedLevelName == "Map1") Play.Run("release acceleration");
+	}
+}
