@@ -133,6 +133,9 @@ public static class Scenes
 		return Centre + new Vector3((float)Math.Sin(r) * distance, 0, (float)Math.Cos(r) * distance);
 	}
 
+	// The bearing of a checkpoint; the start is a little past the last one.
+	static float Bearing(int checkpoint) { return checkpoint * 360f / 13 - 15; }
+
 	static GameObject Box(string name, Vector3 position, float yaw, Vector3 size)
 	{
 		GameObject g = Obj(name, position);
@@ -151,9 +154,9 @@ public static class Scenes
 			Box("gard1", OnRing(bearing, Middle + HalfWidth + Wall / 2), bearing, new Vector3((Middle + HalfWidth + Wall) * tan, 20, Wall));
 		}
 		for (int i = 1; i <= 13; i++)
-			Box("cp" + i, OnRing(i * 360f / 13, Middle), i * 360f / 13 + 90, new Vector3(2 * HalfWidth + 10, 20, 6));
-		Obj("obstacol", OnRing(3 * 360f / 13, Middle));
-		GameObject end = Obj("viewEnd", OnRing(0, Middle + HalfWidth) + new Vector3(0, 1, 0));
+			Box("cp" + i, OnRing(Bearing(i), Middle), Bearing(i) + 90, new Vector3(2 * HalfWidth + 10, 20, 6));
+		Obj("obstacol", OnRing(Bearing(3), Middle));
+		GameObject end = Obj("viewEnd", OnRing(Bearing(13), Middle + HalfWidth) + new Vector3(0, 1, 0));
 		end.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
 
 		// The HUD; Coeficient keeps each element's place and size as fractions of the screen.
@@ -182,13 +185,13 @@ public static class Scenes
 		GameObject[] bikes = new GameObject[Bikes.Length];
 		for (int i = 0; i < Bikes.Length; i++)
 		{
-			bikes[i] = Bike(Bikes[i], OnRing(20 - 2 * i, Middle + (i % 2 == 0 ? 4 : -4)), 20 - 2 * i + 90);
+			bikes[i] = Bike(Bikes[i], OnRing(10 - 2 * i, Middle + (i % 2 == 0 ? 4 : -4)), 10 - 2 * i + 90);
 			Ui("dotOpponet" + i, "dotOpponet", 0, 0, 0, 0).tag = "dotOpponet";
 		}
 		MotorControl player = bikes[bikes.Length - 1].GetComponent<MotorControl>();
 		for (int i = 0; i < 6; i++)
 		{
-			Vector3 at = OnRing((2 * i + 3) * 360f / 13, Middle + 5);
+			Vector3 at = OnRing(Bearing(2 * i + 3), Middle + 5);
 			player.xs[i] = at.x; player.zs[i] = at.z;
 		}
 		MotorGUI gui = player.gameObject.AddComponent<MotorGUI>();

@@ -972,12 +972,12 @@ public class MotorControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This is the distance on the XZ plane to the last checkpoint, compared against 10 units. It
-	/// finds that checkpoint by name on every call.
+	/// This is the distance on the XZ plane to the last checkpoint, compared against the 20 units
+	/// within which findNext takes it. It finds that checkpoint by name on every call.
 	/// </summary>
 	bool exceptie()
 	{
-		return Mathf.Sqrt(Mathf.Pow(Mathf.Abs(transform.position.x-GameObject.Find(maxChp).transform.position.x),2)+Mathf.Pow(Mathf.Abs(transform.position.z-GameObject.Find(maxChp).transform.position.z),2))>10? true : false ;
+		return Mathf.Sqrt(Mathf.Pow(Mathf.Abs(transform.position.x-GameObject.Find(maxChp).transform.position.x),2)+Mathf.Pow(Mathf.Abs(transform.position.z-GameObject.Find(maxChp).transform.position.z),2))>20? true : false ;
 	}
 	
 	void wrongWay()
@@ -1112,8 +1112,8 @@ public class MotorControl : MonoBehaviour {
 			pozitie.Add(name, formDist);
 		}
 		
-		// Standings are rebuilt only when the bike is more than 10 units from the last checkpoint.
-		// Near the finish line the lap and checkpoint index change, and the score jumps.
+		// Standings are rebuilt only when the bike is more than 20 units from the last checkpoint.
+		// Within them findNext has already wrapped nr to 1 before the lap counts, and the score jumps.
 		if(exceptie())
 		{
 			//facem ordonare si sortare in ordine crescatoare

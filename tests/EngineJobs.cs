@@ -34,3 +34,28 @@ public class EngineJobs
 		Assert.Equal(1, timeout);
 	}
 }
+
+public class AdJobs
+{
+	// A run of its own, so that no interstitial is loaded before the first scene that shows one.
+	[Fact]
+	public void TheSecondSceneShowsTheInterstitialTheFirstRequested()
+	{
+		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "play.dll")
+		{
+			WorkingDirectory = System.AppContext.BaseDirectory,
+			RedirectStandardInput = true, RedirectStandardOutput = true,
+		};
+		using (var game = System.Diagnostics.Process.Start(start))
+		{
+			game.StandardInput.WriteLine("frames 80\nshow\nload preloader\nshow");
+			game.StandardInput.Close();
+			string[] screens = game.StandardOutput.ReadToEnd().Split("Scene ");
+			game.WaitForExit();
+			Assert.StartsWith("preloader", screens[1]);
+			Assert.DoesNotContain("Interstitial", screens[0]);
+			Assert.Contains("Interstitial shown for ad unit ca-app-pub-0000000000000000/0000000000", screens[1]);
+			Assert.Equal(3, screens.Length);
+		}
+	}
+}

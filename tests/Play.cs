@@ -40,18 +40,18 @@ static class Race
 
 	public static MotorControl Player { get { return Play.Get<MotorControl>("Player"); } }
 
-	// The player rides, steering by tilt toward the next checkpoint, for that many frames or until the scene changes.
-	public static void Ride(int frames, bool accelerate = true)
+	// The player steers by tilt toward the next checkpoint (or one that many behind it), for that
+	// many frames or until the scene changes.
+	public static void Ride(int frames, int back = 0)
 	{
-		if (accelerate) Play.Run("press acceleration");
 		for (int i = 0; i < frames && Application.loadedLevelName == "Map1"; i++)
 		{
 			Transform t = Player.transform;
-			Vector3 to = Player.currCheckP.transform.position - t.position;
+			int cp = ((Player.nr - 1 - back) % 13 + 13) % 13 + 1;
+			Vector3 to = GameObject.Find("cp" + cp).transform.position - t.position;
 			float bearing = (float)(System.Math.Atan2(to.x, to.z) * 180 / System.Math.PI);
 			float turn = Mathf.Repeat(bearing - t.eulerAngles.y + 180, 360) - 180;
 			Play.Run("tilt " + Mathf.Clamp(turn / 10, -1, 1), "frames 1");
 		}
-		if (accelerate && Application.loadedLevelName == "Map1") Play.Run("release acceleration");
 	}
 }

@@ -32,6 +32,7 @@ public class Slips
 	{
 		Race.Start();
 		Play.Run("frames 160");
+		Play.Run("press acceleration");
 		Race.Ride(50);
 		Transform tyres = GameObject.Find("Player").transform.FindChild("Sport Coupe").FindChild("sportCoupe");
 		float front = tyres.FindChild("SCTire_FL").localEulerAngles.x;

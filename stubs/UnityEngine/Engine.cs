@@ -104,7 +104,9 @@ namespace UnityEngine
 				methods[key] = m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return;
 			if (message == "OnGUI") GUI.BeginCall();
-			m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
+			// As in Unity, a script's exception is logged and the frame goes on.
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
+			catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
 		}
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
