@@ -56,9 +56,17 @@ public static class Program
 		string[] w = line.Trim().Split(new[] { ' ' }, 2);
 		string arg = w.Length > 1 ? w[1] : "";
 		string[] a = arg.Split(' ');
+		try { Command(w[0], arg, a); }
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		{
+			Console.WriteLine("Cannot read: " + line);
+		}
+	}
+
+	static void Command(string name, string arg, string[] a)
+	{
 		Vector2 middle;
-		float f;
-		switch (w[0])
+		switch (name)
 		{
 			case "": break;
 			case "frames": Frames(int.Parse(arg)); break;
@@ -79,7 +87,7 @@ public static class Program
 			case "screen": Screen.width = int.Parse(a[0]); Screen.height = int.Parse(a[1]); break;
 			case "load": Application.LoadLevel(arg); Frames(1); break;
 			case "show": Show(); break;
-			default: Console.WriteLine("Unknown command: " + line); break;
+			default: Console.WriteLine("Unknown command: " + name); break;
 		}
 	}
 

@@ -32,8 +32,9 @@ static class Race
 	public static void Start(bool arrows = false, int laps = 3)
 	{
 		Play.NewGame();
-		PlayerPrefs.SetInt("laps", laps);
-		Play.Run("load Menu", "click playButton", "frames 1", "click arrowCheck", "frames 1");
+		Play.Run("load Menu", "click settings", "frames 1");
+		for (int i = 3; i != laps; i += laps > 3 ? 1 : -1) Play.Run(laps > 3 ? "click lapsInc" : "click lapsDec", "frames 1");
+		Play.Run("click backButton", "frames 1", "click playButton", "frames 1", "click arrowCheck", "frames 1");
 		if (!arrows) Play.Run("click accelCheck", "frames 1");
 		Play.Run("click start", "frames 2");
 	}

@@ -159,7 +159,6 @@ public class RaceJobs
 		string prefs = Path.GetTempFileName();
 		Go(laps: 1);
 		PlayerPrefs.Load(prefs);
-		PlayerPrefs.SetInt("laps", 1);
 		Play.Run("press acceleration");
 		while (Race.Player.lap < 2) Race.Ride(1);
 		int finished = 0;

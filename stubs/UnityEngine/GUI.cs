@@ -46,7 +46,7 @@ namespace UnityEngine
 		{
 			foreach (Vector2 g in groups) { r.x += g.x; r.y += g.y; }
 			float turn = matrix.angle;
-			drawn.Add(kind + " " + r + " " + content + (color.Equals(Color.white) ? "" : " " + color) + (turn == 0 ? "" : string.Format(" turned {0:F1}", turn)));
+			drawn.Add(kind + " " + r + " " + content + (color.Equals(Color.white) ? "" : " " + color) + (Math.Abs(turn) < 0.05f ? "" : string.Format(" turned {0:F1}", turn)));
 		}
 
 		static string Name(Object o) { return o ? o.name : "none"; }
