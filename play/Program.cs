@@ -27,14 +27,14 @@ public static class Program
 		Frames(1);
 	}
 
-	class Finger { public int id; public Vector2 position; public bool began = true, released, ended; }
+	class Finger { public Vector2 position; public bool began = true, released, ended; }
 	static readonly List<Finger> fingers = new List<Finger>();
 
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++)
 		{
-			Input.touches = fingers.Select(f => new Touch { fingerId = f.id, position = f.position,
+			Input.touches = fingers.Select(f => new Touch { position = f.position,
 				phase = f.released ? TouchPhase.Ended : f.began ? TouchPhase.Began : TouchPhase.Stationary }).ToArray();
 			Engine.Frame();
 			foreach (Finger f in fingers) { f.began = false; f.ended = f.released; }
@@ -74,7 +74,7 @@ public static class Program
 				if (Middle(arg, out middle)) { Input.mousePosition = middle; Input.mouseButtonDown = true; }
 				break;
 			case "press":
-				if (Middle(arg, out middle)) fingers.Add(new Finger { id = fingers.Count == 0 ? 0 : fingers.Max(x => x.id) + 1, position = middle });
+				if (Middle(arg, out middle)) fingers.Add(new Finger { position = middle });
 				break;
 			case "release":
 				if (Middle(arg, out middle))

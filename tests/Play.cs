@@ -5,10 +5,15 @@ using UnityEngine;
 // Drives the game through the start program's commands, as a player types them.
 static class Play
 {
-	// A new run of the game from the splash, with the settings held in memory only.
+	// A new run of the game from the splash, with no object left from the last and the settings
+	// held in memory only.
 	public static void NewGame()
 	{
-		Engine.Reset();
+		foreach (GameObject g in System.Linq.Enumerable.ToArray(Engine.Objects)) UnityEngine.Object.Destroy(g);
+		Time.timeScale = 1;
+		PlayerPrefs.Load(null);
+		Input.acceleration = Vector3.zero;
+		Input.axes.Clear();
 		Program.Start();
 	}
 

@@ -138,16 +138,16 @@ public class RaceJobs
 	public void RivalsAndTrafficRideRoundTurningOffTheBarriersAndTheObstacleMoves()
 	{
 		Go();
-		bool steeredRight = false, trafficTurned = false;
+		bool steeredRight = false, trafficTurned = false, obstacleMoved = false;
 		Play.Run("press acceleration");
 		for (int i = 0; i < 1500; i++)
 		{
 			Race.Ride(1);
 			steeredRight |= Bike("Jonel").intersecting == 1 && Bike("Jonel").steer == 0.65f;
 			trafficTurned |= Play.Get<Movement>("bus").rot == 0.3f;
-			if (Race.Player.nr == 5) Assert.Equal(new Vector3(Race.Player.xs[1], 0.3f, Race.Player.zs[1]).ToString(), GameObject.Find("obstacol").transform.position.ToString());
+			obstacleMoved |= Race.Player.nr == 5 && (GameObject.Find("obstacol").transform.position - new Vector3(Race.Player.xs[1], 0.3f, Race.Player.zs[1])).magnitude < 0.01f;
 		}
-		Assert.True(steeredRight && trafficTurned);
+		Assert.True(steeredRight && trafficTurned && obstacleMoved);
 		foreach (string rival in Scenes.Bikes.Take(5)) Assert.True(Bike(rival).lap == 2 || Bike(rival).nr > 6);
 		foreach (string car in new[] { "bus", "pickup", "coupe" })
 			Assert.InRange((GameObject.Find(car).transform.position - Scenes.Centre).magnitude, 60, 140);
@@ -178,6 +178,8 @@ public class RaceJobs
 		Assert.Equal("" + score, Play.Get<GUIText>("scoreT").text);
 		Play.Run("click replayBtn", "frames 2");
 		Assert.Equal("Map1", Application.loadedLevelName);
+		Play.Run("load End", "click MenuBtn", "frames 2");
+		Assert.Equal("Menu", Application.loadedLevelName);
 		File.Delete(prefs);
 	}
 }

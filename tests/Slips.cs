@@ -41,12 +41,12 @@ public class Slips
 	}
 
 	[Fact]
-	public void MenuShowsTheSavedMapChoice()
+	public void MenuShowsTheSavedMapChoiceAfterARace()
 	{
 		Play.NewGame();
 		Play.Run("load Menu", "click settings", "frames 1", "click mapInc", "frames 1");
 		Assert.Equal("NO", Play.Get<GUIText>("mapText").text);
-		Play.Run("load Menu");
+		Play.Run("click backButton", "frames 1", "click playButton", "frames 1", "click start", "frames 2", "click menu2", "frames 2");
 		Assert.Equal("NO", Play.Get<GUIText>("mapText").text);
 	}
 }

@@ -24,18 +24,6 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		// Forgets every object, the time, the input and the saved settings held in memory.
-		public static void Reset()
-		{
-			foreach (GameObject g in objects.ToArray()) Object.Destroy(g);
-			routines.Clear();
-			pendingLevel = null;
-			Time.time = Time.timeSinceLevelLoad = 0;
-			Time.timeScale = 1;
-			Input.Reset();
-			PlayerPrefs.Load(null);
-		}
-
 		internal static void LoadLevel(string name) { pendingLevel = name; }
 
 		// One frame of 1/50 s, in Unity's order.
@@ -150,11 +138,10 @@ namespace UnityEngine
 		public static int width = 1280, height = 720;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -171,7 +158,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseButtonDown; }
 
 		internal static void EndFrame() { mouseButtonDown = false; }
-		internal static void Reset() { acceleration = mousePosition = Vector3.zero; touches = new Touch[0]; mouseButtonDown = false; axes.Clear(); }
 	}
 
 	// Ints and strings; Save writes them to the file given to Load, so they last from one run to the next.

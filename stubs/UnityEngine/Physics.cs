@@ -8,8 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8 }
 
 	public class Rigidbody : Component
 	{
@@ -80,9 +79,7 @@ namespace UnityEngine
 			}
 			body.velocity = t.forward * v;
 			Vector3 move = body.velocity * dt;
-			if ((body.constraints & RigidbodyConstraints.FreezePositionX) != 0) move.x = 0;
-			if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) move.y = 0;
-			if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0) move.z = 0;
+			if (body.constraints == RigidbodyConstraints.FreezePositionZ) move.z = 0;
 			t.position += move;
 			foreach (WheelCollider w in wheels) w.rpm = v / (2 * (float)Math.PI * w.radius) * 60;
 		}
