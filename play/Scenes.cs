@@ -81,7 +81,6 @@ public static class Scenes
 
 	static void Splash()
 	{
-		Ui("splash", "splash", 0, 0, 1, 1);
 		new GameObject("goToNext").AddComponent<goToNext>();
 		GameObject music = new GameObject("backgroundMusic");
 		AudioSource source = music.AddComponent<AudioSource>();
@@ -162,7 +161,7 @@ public static class Scenes
 		// The HUD; Coeficient keeps each element's place and size as fractions of the screen.
 		List<GameObject> hud = new List<GameObject>
 		{
-			Ui("harta", "harta", 0, 0.7f, 0.14f, 0.22f), Ui("map-holder", "map-holder", 0, 0.68f, 0.16f, 0.26f),
+			Ui("map-holder", "map-holder", 0, 0.68f, 0.16f, 0.26f),
 			Ui("images", "images", 0.8f, 0.45f, 0.2f, 0.45f), Ui("odomoter-holder", "odomoter-holder", 0.75f, 0, 0.25f, 0.45f),
 			Ui("in-stanga", "in-stanga", 0.2f, 0.9f, 0.3f, 0.1f), Ui("race-type", "race-type", 0.5f, 0.9f, 0.2f, 0.1f),
 			Ui("exitBtn", "exitBtn", 0.72f, 0.92f, 0.06f, 0.08f), Ui("wrong", "wrong", 0.4f, 0.5f, 0.2f, 0.15f),
@@ -216,7 +215,9 @@ public static class Scenes
 			car.AddComponent<Rigidbody>();
 			car.AddComponent<Movement>();
 		}
-		new GameObject("harta-script").AddComponent<Harta>();
+		GameObject map = Ui("harta", "harta", 0, 0.7f, 0.14f, 0.22f);
+		map.AddComponent<Coeficient>();
+		map.AddComponent<Harta>();
 	}
 
 	// A bike as MotorControl finds it: its body, tyres, steering, axles and wheels.

@@ -49,6 +49,7 @@ namespace UnityEngine
 			SendAll("LateUpdate");
 			GUI.drawn.Clear();
 			SendAll("OnGUI");
+			GUI.typed = null;
 			foreach (AudioSource a in Components<AudioSource>()) a.Advance(Time.fixedDeltaTime);
 			Input.EndFrame();
 		}

@@ -26,7 +26,7 @@ namespace UnityEngine
 		static GUISkin currentSkin;
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		public static readonly List<string> drawn = new List<string>();
-		// What the player typed into the text field on the screen, taken by its next TextField call.
+		// What the player typed into the text field on the screen, taken by its TextField call in the next frame.
 		public static string typed;
 
 		public static GUISkin skin { get { return currentSkin ?? defaultSkin; } set { currentSkin = value; } }
