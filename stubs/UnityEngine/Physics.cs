@@ -49,22 +49,21 @@ namespace UnityEngine
 
 		static Rigidbody BodyOf(Component c)
 		{
-			for (Transform t = c.transform; t; t = t.parent)
-				if (t.GetComponent<Rigidbody>()) return t.GetComponent<Rigidbody>();
-			return null;
+			Rigidbody body = null;
+			for (Transform t = c.transform; t && !body; t = t.parent) body = t.GetComponent<Rigidbody>();
+			return body;
 		}
 
 		internal static void Step(float dt)
 		{
 			List<Collider> colliders = Engine.Components<Collider>().ToList();
-			foreach (Rigidbody body in Engine.Components<Rigidbody>())
-				Drive(body, colliders.OfType<WheelCollider>().Where(w => BodyOf(w) == body).ToList(), dt);
+			foreach (var wheels in colliders.OfType<WheelCollider>().GroupBy(BodyOf).Where(g => g.Key))
+				Drive(wheels.Key, wheels.ToList(), dt);
 			Triggers(colliders.OfType<BoxCollider>().ToList());
 		}
 
 		static void Drive(Rigidbody body, List<WheelCollider> wheels, float dt)
 		{
-			if (wheels.Count == 0) return;
 			Transform t = body.transform;
 			float v = Vector3.Dot(body.velocity, t.forward);
 			v += wheels.Sum(w => w.motorTorque / w.radius) / body.mass * dt;
