@@ -48,10 +48,14 @@ public class BtnAction : MonoBehaviour {
 		
 		
 		
-		// Arrow controls stay hidden in the menu until Play opens the control screen.
+		// Arrow controls stay hidden in the menu until Play opens the control screen. The menu opens
+		// on its main screen with the name field, and the check boxes show the controls in force.
 		if(Application.loadedLevelName == "Menu")
 		{
 			dispare("arrows",0);
+			disparePlayer=false;
+			if(name == "accelCheck" || name == "arrowCheck")
+				guiTexture.texture = chd == (name == "accelCheck") ? textureCheck : textureUnchecked;
 		}
 		// Defaults: 3 laps, music track 1, video 2 (MED) and map 1 (YES). These match resetDefault
 		// and changeDefault.
@@ -137,6 +141,7 @@ public class BtnAction : MonoBehaviour {
 				}else
 				if(name == "menu2")
 				{
+					Time.timeScale = 1.0f;
 					Application.LoadLevel("menu");
 				}else
 				if(name == "moreGames")
@@ -217,7 +222,11 @@ public class BtnAction : MonoBehaviour {
 					GameObject.Find("semafor").GetComponent<semafor>().enabled=true;
 					GameObject.Find("Player").GetComponent<MotorGUI>().enabled=true;
 					dispare("playPauseBtn",0);
-					apare("harta",0);
+					// The map and its holder come back only when the map is on.
+					if(Harta.active)
+					{
+						apare("harta",0);apare("map-holder",0);
+					}
 					apare("musicBtn",0);
 					apare("pauseBtn",0);
 					apare("cameraGUI",0);
@@ -238,7 +247,6 @@ public class BtnAction : MonoBehaviour {
 					}
 					apare("dotPlayer",0);
 					apare("exitBtn",0);
-					apare("map-holder",0);
 					apare("race-type",0);
 					apare("currLap",1);
 					apare("maxLap",1);

@@ -125,7 +125,7 @@ public class MotorControl : MonoBehaviour {
 	public int lap;
 	public static int maxLap;
 	public int maxCp=13;
-	public int incr=29;
+	public int incr=299;
 	public GameObject[] traffic = new GameObject[4];
 	
 	public float oldPos=0;
@@ -983,8 +983,8 @@ public class MotorControl : MonoBehaviour {
 	void wrongWay()
 	{
 		
-		// The score is sampled into oldPos once every 300 calls. incr starts at 29, so the first
-		// sample comes after 271 calls.
+		// The score is sampled into oldPos once every 300 calls. incr starts at 299, so the first
+		// sample is taken on the first call.
 		if ((incr += 1) % 300 == 0)
 		{
 			oldPos = formDist;
@@ -1029,7 +1029,7 @@ public class MotorControl : MonoBehaviour {
 		
 		afisareListaFinala();
 		
-		if(!listaFinala.Contains(name))
+		if(!listaFinala.Contains(name=="Player"? PlayerPrefs.GetString("name") : name))
 		{
 			if(name!="Player")
 				listaFinala.Add(name);
@@ -1498,13 +1498,15 @@ public class MotorControl : MonoBehaviour {
 		if (name=="Player")
 		{
 			
-			// The whole seconds are rounded down, and the fraction shown is the time past the
-			// whole second. For example, 65.25 s becomes minute 1, second 5, fraction "250", which
-			// displays as "1:05.250".
-			int minx = Mathf.FloorToInt(timeRace) / 60;
-			int secs = Mathf.FloorToInt(timeRace) - minx*60;
+			// The time is rounded to the thousandth, then the whole seconds are rounded down, and
+			// the fraction shown is the time past the whole second. For example, 65.25 s becomes
+			// minute 1, second 5, fraction "250", which displays as "1:05.250", and 7.99999 s
+			// displays as "0:08.000".
+			float t = Mathf.Round(timeRace*1000)/1000;
+			int minx = Mathf.FloorToInt(t) / 60;
+			int secs = Mathf.FloorToInt(t) - minx*60;
 			
-			float fl = -timeRace + secs;
+			float fl = -t + secs;
 			
 			string fls = fl.ToString("F4");
 			
