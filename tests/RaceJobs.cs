@@ -54,6 +54,18 @@ public class RaceJobs
 	}
 
 	[Fact]
+	public void AfterBackingUpWithATiltTheBikeRidesOnAtItsHeightAndLevel()
+	{
+		Go();
+		Transform t = Race.Player.transform;
+		float height = t.position.y;
+		Play.Run("tilt 0.5", "press break", "frames 60", "release break", "frames 1", "press acceleration");
+		Race.Ride(400);
+		Assert.InRange(t.position.y - height, -0.01f, 0.01f);
+		Assert.InRange(Mathf.Repeat(t.eulerAngles.x + 180, 360) - 180, -0.1f, 0.1f);
+	}
+
+	[Fact]
 	public void DashboardShowsNeedleGearSpeedStandingsLapAndTime()
 	{
 		Go();

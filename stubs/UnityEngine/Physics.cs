@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): no physics engine, only the plainest step that
-// lets the game's scripts run. Each fixed step, a body is pushed along its forward by the motor
-// torques of the wheel colliders under it, held by their brake torques and turned by its steered
+// lets the game's scripts run. Each fixed step, a body on wheel colliders is set level in pitch on
+// the flat ground, keeping its yaw and lean, so that it rides at its height; it is pushed along its
+// forward by the wheels' motor torques, held by their brake torques and turned by its steered
 // wheel; then box colliders that begin or stop overlapping send OnTriggerEnter and OnTriggerExit.
 using System;
 using System.Collections.Generic;
@@ -69,6 +70,8 @@ namespace UnityEngine
 			v += wheels.Sum(w => w.motorTorque / w.radius) / body.mass * dt;
 			float hold = wheels.Sum(w => Math.Abs(w.brakeTorque) / w.radius) / body.mass * dt;
 			v = v > 0 ? Math.Max(0, v - hold) : Math.Min(0, v + hold);
+			Vector3 e = t.eulerAngles;
+			t.eulerAngles = new Vector3(0, e.y, e.z);
 			WheelCollider steered = wheels.OrderByDescending(w => Math.Abs(w.steerAngle)).First();
 			float wheelbase = wheels.Max(a => wheels.Max(b => (a.transform.position - b.transform.position).magnitude));
 			if (wheelbase > 0)
