@@ -116,7 +116,7 @@ public class BtnAction : MonoBehaviour {
 		// A click counts only while this element is visible, so hidden buttons cannot be pressed.
 		if(enabledTxts && Input.GetMouseButtonDown(0))
 		{
-			if (guiTexture.HitTest (Input.mousePosition)) {
+			if (guiTexts? guiText.HitTest (Input.mousePosition) : guiTexture.HitTest (Input.mousePosition)) {
 				AudioSource.PlayClipAtPoint(btnSunet, transform.position);
 				if(name == "playButton")
 				{

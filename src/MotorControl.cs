@@ -804,7 +804,8 @@ public class MotorControl : MonoBehaviour {
 						{
 							brake=true;
 							// At a standstill, the brake button backs the bike up by moving it
-							// directly and turning it with the steering.
+							// directly and turning it with the steering, by a step scaled from the
+							// 0.02 s physics step to the frame's time.
 							if(speed<1)
 							{
 								brake=false;
@@ -814,9 +815,9 @@ public class MotorControl : MonoBehaviour {
 								currentGear=0;
 								speed=30;
 								
-								transform.Translate(0,0,-0.06f);
+								transform.Translate(0,0,-0.06f*Time.deltaTime/Time.fixedDeltaTime);
 								
-								transform.Rotate(0,-steer*2,0);
+								transform.Rotate(0,-steer*2*Time.deltaTime/Time.fixedDeltaTime,0);
 								
 							}
 							
@@ -1017,9 +1018,9 @@ public class MotorControl : MonoBehaviour {
 		// difference adds a million to it.
 		float ds = (Mathf.CeilToInt( -GameObject.Find(nume).transform.GetComponent<MotorControl>().formDist+ player.transform.GetComponent<MotorControl>().formDist));
 		
-		// The bounds widen with the gap itself. For ds = 300 they are ±221, giving 221. For ds =
-		// -300 they are ±179, giving -179.
-		ds = Mathf.Clamp(ds, (-200 - ds*0.07f), (200 + ds*0.07f));
+		// The bounds widen with the size of the gap, behind or ahead. For ds = 300 they are ±221,
+		// giving 221, and for ds = -300 they are ±221 too, giving -221.
+		ds = Mathf.Clamp(ds, (-200 - Mathf.Abs(ds)*0.07f), (200 + Mathf.Abs(ds)*0.07f));
 		
 		return ds;
 	}
@@ -1175,7 +1176,7 @@ public class MotorControl : MonoBehaviour {
 		if(name=="Player")
 			wrongWay();
 		
-		float power = Time.fixedDeltaTime;
+		float power = Time.deltaTime;
 		rigidbody.centerOfMass = shiftCentre;
 	
 	
@@ -1302,7 +1303,7 @@ public class MotorControl : MonoBehaviour {
 			}
 			
 			// rpm * 360 / 60 is degrees per second. For example, 600 rpm gives 3600°/s, which is
-			// 72° over a 0.02 s step.
+			// 72° over a 0.02 s frame.
 			d.rotation = Mathf.Repeat(d.rotation + power * col.rpm * 360.0f / 60.0f, 360.0f);
 			d.transform.localRotation = Quaternion.Euler(d.rotation, 0, 0);
 			Vector3 axlePos = d.axle.localPosition;

@@ -77,10 +77,13 @@ public class MotorGUI : MonoBehaviour {
 			GUI.skin.label.font = font3 ;
 				GUI.skin.label.fontSize =Mathf.CeilToInt( Screen.height * 0.018f) ;
 		GUI.Label (new Rect (Screen.width*0.211f,Screen.height * 0.156f,Screen.height * 0.16f, Screen.height * 0.16f), "R") ;
-			// Reverse motion is applied here in OnGUI, which can run several times per frame, so
-			// the step is not tied to frame time.
-			moto.gameObject.transform.Translate(0, 0, -0.03f);
-           		moto.transform.Rotate(0, -motoControlScript.steer, 0);
+			// Reverse motion is applied once a frame, on the repaint among OnGUI's calls, with the
+			// step scaled from the 0.02 s physics step to the frame's time.
+			if (Event.current.type == EventType.Repaint)
+			{
+				moto.gameObject.transform.Translate(0, 0, -0.03f * Time.deltaTime / Time.fixedDeltaTime);
+				moto.transform.Rotate(0, -motoControlScript.steer * Time.deltaTime / Time.fixedDeltaTime, 0);
+			}
 		}
 		else{
 				GUI.skin.label.font = font3 ;

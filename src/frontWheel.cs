@@ -59,16 +59,17 @@ public class frontWheel : MonoBehaviour {
 			
 			timpReset = 0;
 			spreReset=false;
-			// Speed is cleared on the Player's controller whichever bike was reset.
-			GameObject Player = GameObject.Find("Player");
+			// Speed is cleared on the controller of the bike that was reset.
+			GameObject Player = transform.parent.parent.parent.gameObject;
 			Player.GetComponent<MotorControl>().accel = 0;
 			Player.GetComponent<MotorControl>().speed = 0;
 			Player.GetComponent<MotorControl>().wantedRPM = 0;
 			
 			
 		}
-		// For 3.1 s after a player reset, the wrong-way sign is hidden every frame.
-		if(runDontShow) DontShowWrong();
+		// For 3.1 s after a player reset, the wrong-way sign is hidden every frame, timed by the
+		// player's own wheel.
+		if(runDontShow && transform.parent.parent.parent.name == "Player") DontShowWrong();
 		
 		status = ""+spreReset;
 

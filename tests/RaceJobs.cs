@@ -116,10 +116,13 @@ public class RaceJobs
 		Go();
 		Play.Run("frames 100");
 		Bike("Maryuce").lap = 2;
+		Bike("Nawmee").lap = 0;
 		string[] rows = MotorControl.lista.Split('\n');
 		Play.Run("frames 1");
 		rows = MotorControl.lista.Split('\n');
 		Assert.EndsWith("Maryuce", rows[0]);
+		Assert.EndsWith("Nawmee", rows[5]);
+		Assert.StartsWith("-", MotorControl.distantaCurr.Split('\n')[5]);
 		string[] order = MotorControl.pozitie.OrderBy(p => p.Value).Select(p => p.Key).ToArray();
 		Assert.Equal(order, MotorControl.listaCurenta.Take(6));
 		Assert.True(MotorControl.pozitie["Jonel"] < MotorControl.pozitie["Player"]);
@@ -131,6 +134,11 @@ public class RaceJobs
 		Go();
 		Play.Run("press acceleration");
 		Race.Ride(400);
+		MotorControl rival = Bike("Jonel");
+		rival.transform.position = Scenes.Centre + new Vector3(0, 0.5f, -700);
+		float speed = 0;
+		for (int i = 0; i < 200 && rival.transform.position.z < 0; i++) { speed = Race.Player.speed; Race.Ride(1); }
+		Assert.True(rival.accel == 0 && Race.Player.speed > speed);
 		GUITexture wrong = Play.Get<GUITexture>("wrong");
 		Assert.False(wrong.enabled);
 		bool shown = false;

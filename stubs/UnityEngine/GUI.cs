@@ -3,6 +3,7 @@
 // records what each OnGUI draws in a frame, so the host can print the screen.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -93,6 +94,21 @@ namespace UnityEngine
 		public string text = "";
 		public Vector2 pixelOffset;
 		public int fontSize;
+		// Its screen rectangle hangs down from pixelOffset: a line is fontSize high, a character half as wide.
+		public bool HitTest(Vector3 screenPosition)
+		{
+			string[] lines = text.Split('\n');
+			float height = lines.Length * fontSize;
+			return new Rect(pixelOffset.x, pixelOffset.y - height, lines.Max(l => l.Length) * fontSize * 0.5f, height).Contains(screenPosition);
+		}
+	}
+
+	// OnGUI is sent once a frame, as the repaint.
+	public enum EventType { Repaint }
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
 	}
 
 	public class Texture : Object { }
