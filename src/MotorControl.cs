@@ -214,8 +214,7 @@ public class MotorControl : MonoBehaviour {
 		g.transform.eulerAngles = transform.eulerAngles;
 		curY= axle.localPosition.y;
 		wheel.transform.gameObject.AddComponent<WheelCollider>();
-		g.AddComponent(typeof(WheelCollider));
-		WheelCollider col = (WheelCollider)g.GetComponent(typeof(WheelCollider));
+		WheelCollider col = g.AddComponent<WheelCollider>();
 		col.transform.localScale = wheel.transform.localScale;
 		col.radius = wheel.transform.GetComponent<WheelCollider>().radius;
 		Destroy(wheel.transform.GetComponent<WheelCollider>());
@@ -355,7 +354,7 @@ public class MotorControl : MonoBehaviour {
 		
 		
 		//set up audio source
-		audioSource = (AudioSource)GetComponent(typeof(AudioSource));
+		audioSource = GetComponent<AudioSource>();
 		
 		//check if there is a audiosource, we can still drive the car without engine noise
 		if (audioSource == null) {

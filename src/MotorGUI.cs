@@ -24,12 +24,12 @@ public class MotorGUI : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		val1 = (float)3308.92 ;
-		val2 = (float) 1332;
-		val3 = (float) 1715;
-		val4 = (float) 1074;
-		val5 = (float) 3233;
-		cf = (float) 0.0001;
+		val1 = 3308.92f ;
+		val2 = 1332;
+		val3 = 1715;
+		val4 = 1074;
+		val5 = 3233;
+		cf = 0.0001f;
 		moto = GameObject.Find("Player") ;
 	}
 	
