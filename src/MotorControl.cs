@@ -213,11 +213,11 @@ public class MotorControl : MonoBehaviour {
 		g.transform.position = wheel.position;
 		g.transform.eulerAngles = transform.eulerAngles;
 		curY= axle.localPosition.y;
-		wheel.transform.gameObject.AddComponent<WheelCollider>();
+		wheel.gameObject.AddComponent<WheelCollider>();
 		WheelCollider col = g.AddComponent<WheelCollider>();
-		col.transform.localScale = wheel.transform.localScale;
-		col.radius = wheel.transform.GetComponent<WheelCollider>().radius;
-		Destroy(wheel.transform.GetComponent<WheelCollider>());
+		col.transform.localScale = wheel.localScale;
+		col.radius = wheel.GetComponent<WheelCollider>().radius;
+		Destroy(wheel.GetComponent<WheelCollider>());
 		col.motorTorque = 0;
 		
 		data.transform = wheel;
@@ -431,30 +431,30 @@ public class MotorControl : MonoBehaviour {
 		{
 			if(normalDist(player)>50)
 			{
-				rf.gameObject.renderer.enabled=false;
-				lf.gameObject.renderer.enabled=false;
-				lb.gameObject.renderer.enabled=false;
-				bd.gameObject.renderer.enabled=false;
+				rf.renderer.enabled=false;
+				lf.renderer.enabled=false;
+				lb.renderer.enabled=false;
+				bd.renderer.enabled=false;
 			}
 			else if (normalDist(player)>30)
 			{
-				rf.gameObject.renderer.enabled=false;
-				lf.gameObject.renderer.enabled=false;
+				rf.renderer.enabled=false;
+				lf.renderer.enabled=false;
 			}
 			else
 			{
-				rf.gameObject.renderer.enabled=true;
-				lf.gameObject.renderer.enabled=true;
-				lb.gameObject.renderer.enabled=true;
-				bd.gameObject.renderer.enabled=true;
+				rf.renderer.enabled=true;
+				lf.renderer.enabled=true;
+				lb.renderer.enabled=true;
+				bd.renderer.enabled=true;
 			}
 		}
 		else
 		{
-			rf.gameObject.renderer.enabled=true;
-			lf.gameObject.renderer.enabled=true;
-			lb.gameObject.renderer.enabled=true;
-			bd.gameObject.renderer.enabled=true;
+			rf.renderer.enabled=true;
+			lf.renderer.enabled=true;
+			lb.renderer.enabled=true;
+			bd.renderer.enabled=true;
 		}
 	}
 	}
@@ -742,12 +742,7 @@ public class MotorControl : MonoBehaviour {
 			
 			rigidbody.constraints=RigidbodyConstraints.None;
 			
-			if(name=="Player")
-				speed = rigidbody.velocity.magnitude * 3.6f;
-			else
-			{
-				speed = rigidbody.velocity.magnitude * 3.6f;
-			}
+			speed = rigidbody.velocity.magnitude * 3.6f;
 			
 			if(speed >30)
 			{
@@ -960,9 +955,7 @@ public class MotorControl : MonoBehaviour {
 		// to the next checkpoint. For example, with maxLap 3, lap 2, nr 5 and d 40: 2,000,000 +
 		// 45,000 + 40 = 2,045,040. Since nr runs 1 to 13, the checkpoint term stays between 5000
 		// and 65000, so it never overlaps a lap step.
-		d= 1000000*(maxLap+1-lap)+5000*(14-nr)+ 1f*d;
-		
-		return d;
+		return 1000000*(maxLap+1-lap)+5000*(14-nr)+d;
 	}
 	
 	int getIndexOfPlayer()
@@ -977,7 +970,7 @@ public class MotorControl : MonoBehaviour {
 	/// </summary>
 	bool exceptie()
 	{
-		return Mathf.Sqrt(Mathf.Pow(Mathf.Abs(transform.position.x-GameObject.Find(maxChp).transform.position.x),2)+Mathf.Pow(Mathf.Abs(transform.position.z-GameObject.Find(maxChp).transform.position.z),2))>20? true : false ;
+		return Mathf.Sqrt(Mathf.Pow(Mathf.Abs(transform.position.x-GameObject.Find(maxChp).transform.position.x),2)+Mathf.Pow(Mathf.Abs(transform.position.z-GameObject.Find(maxChp).transform.position.z),2))>20;
 	}
 	
 	void wrongWay()
@@ -1015,7 +1008,7 @@ public class MotorControl : MonoBehaviour {
 	{
 		// This is the gap between this racer's score and the player's score, rounded up. A lap
 		// difference adds a million to it.
-		float ds = (Mathf.CeilToInt( -GameObject.Find(nume).transform.GetComponent<MotorControl>().formDist+ player.transform.GetComponent<MotorControl>().formDist));
+		float ds = Mathf.CeilToInt( -GameObject.Find(nume).GetComponent<MotorControl>().formDist+ player.GetComponent<MotorControl>().formDist);
 		
 		// The bounds widen with the size of the gap, behind or ahead. For ds = 300 they are ±221,
 		// giving 221, and for ds = -300 they are ±221 too, giving -221.
@@ -1175,7 +1168,6 @@ public class MotorControl : MonoBehaviour {
 		if(name=="Player")
 			wrongWay();
 		
-		float power = Time.deltaTime;
 		rigidbody.centerOfMass = shiftCentre;
 	
 	
@@ -1215,7 +1207,7 @@ public class MotorControl : MonoBehaviour {
 			{
 				// While throttle is held, the player's target grows by 2000 each call with no cap.
 				// Braking, or releasing the accelerate button, resets it to 0.
-				wantedRPM = 2000 + wantedRPM * 1;
+				wantedRPM = 2000 + wantedRPM;
 			}
 		}
 		else
@@ -1303,7 +1295,7 @@ public class MotorControl : MonoBehaviour {
 			
 			// rpm * 360 / 60 is degrees per second. For example, 600 rpm gives 3600°/s, which is
 			// 72° over a 0.02 s frame.
-			d.rotation = Mathf.Repeat(d.rotation + power * col.rpm * 360.0f / 60.0f, 360.0f);
+			d.rotation = Mathf.Repeat(d.rotation + Time.deltaTime * col.rpm * 360.0f / 60.0f, 360.0f);
 			d.transform.localRotation = Quaternion.Euler(d.rotation, 0, 0);
 			Vector3 axlePos = d.axle.localPosition;
 			
@@ -1420,9 +1412,7 @@ public class MotorControl : MonoBehaviour {
 					col.motorTorque = 0;
 				} else {
 					
-					float curTorque = col.motorTorque;
-					
-					if (!brake) { col.motorTorque = curTorque *0.9f + tqTab * 0.1f; }
+					if (!brake) { col.motorTorque = col.motorTorque *0.9f + tqTab * 0.1f; }
 					
 				}
 			}
@@ -1448,8 +1438,7 @@ public class MotorControl : MonoBehaviour {
 		{
 			// Pitch is 1 at idleRPM and 2 at shiftUpRPM, and stays within 1 to 10. With the
 			// defaults, 1500 rpm gives 1.5.
-			float factor = Mathf.Clamp(1 + (((motorRPM - idleRPM) / (shiftUpRPM - idleRPM))) * 1, 1, 10);
-			audioSource.pitch = factor;
+			audioSource.pitch = Mathf.Clamp(1 + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM), 1, 10);
 			audioSource.volume = Mathf.MoveTowards(audioSource.volume, 1, 0.02f);
 		}
 	}

@@ -81,7 +81,7 @@ public class MotorGUI : MonoBehaviour {
 			// step scaled from the 0.02 s physics step to the frame's time.
 			if (Event.current.type == EventType.Repaint)
 			{
-				moto.gameObject.transform.Translate(0, 0, -0.03f * Time.deltaTime / Time.fixedDeltaTime);
+				moto.transform.Translate(0, 0, -0.03f * Time.deltaTime / Time.fixedDeltaTime);
 				moto.transform.Rotate(0, -motoControlScript.steer * Time.deltaTime / Time.fixedDeltaTime, 0);
 			}
 		}

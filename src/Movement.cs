@@ -7,7 +7,6 @@ public class Movement : MonoBehaviour
 {
 	
 	public float speed,rot,rmic;
-	Vector3 v3 = new Vector3(0f,0.0f,0f);
 	
 	void Start () 
 	{
@@ -20,9 +19,8 @@ public class Movement : MonoBehaviour
 	void Update () 
 	{
 		rmic+= rot;
-		v3 = new Vector3(0,rmic,0);
 		transform.Translate(0,0,speed);
-		transform.localEulerAngles = v3;
+		transform.localEulerAngles = new Vector3(0,rmic,0);
 	}
 		
 	void OnTriggerEnter(Collider c)

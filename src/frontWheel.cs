@@ -49,13 +49,12 @@ public class frontWheel : MonoBehaviour {
 			Vector3 v3 = resetCheckP.transform.position;
 			// Drops the spawn point 0.16 below the checkpoint position.
 			v3.y-=0.16f;
-			transform.parent.parent.parent.transform.position = v3;
+			transform.parent.parent.parent.position = v3;
 			
 			
-			rot = transform.parent.parent.parent.transform.eulerAngles;
 			// crot adds ±90° of yaw when the bike left the track while touching a barrier.
-			rot = new Vector3(transform.parent.parent.parent.transform.eulerAngles.x,transform.parent.parent.parent.transform.eulerAngles.y + crot,transform.parent.parent.parent.transform.eulerAngles.z);
-			transform.parent.parent.parent.transform.eulerAngles = rot;
+			rot = new Vector3(transform.parent.parent.parent.eulerAngles.x,transform.parent.parent.parent.eulerAngles.y + crot,transform.parent.parent.parent.eulerAngles.z);
+			transform.parent.parent.parent.eulerAngles = rot;
 			
 			timpReset = 0;
 			spreReset=false;
