@@ -407,16 +407,16 @@ public class BtnAction : MonoBehaviour {
 	/// Mode 0 toggles the GUITexture and any other value toggles the GUIText. The object must exist
 	/// and carry that component.
 	/// </summary>
-	private void dispare(string nume,int egal)
+	private void dispare(string nume,int mod)
 	{
-		if(egal == 0)
+		if(mod == 0)
 			GameObject.Find (nume).guiTexture.enabled=false;
 		else
 			GameObject.Find (nume).guiText.enabled=false;
 	}
-	private void apare(string nume,int egal)
+	private void apare(string nume,int mod)
 	{
-		if(egal == 0)
+		if(mod == 0)
 			GameObject.Find (nume).guiTexture.enabled=true;
 		else
 			GameObject.Find (nume).guiText.enabled=true;

@@ -320,10 +320,10 @@ public class MotorControl : MonoBehaviour {
 		
 		//create car
 		wheels = new WheelData[2];
-		bool a = (wheelDrive==JWheelDrive.Front || wheelDrive==JWheelDrive.All);
-		bool b = (wheelDrive==JWheelDrive.Back || wheelDrive==JWheelDrive.All);
-		wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, a, axleFront.localPosition.y);
-		wheels[1] = SetWheelParams(wheelBack, axlelBack, 0, b, axlelBack.localPosition.y);
+		bool frontMotor = (wheelDrive==JWheelDrive.Front || wheelDrive==JWheelDrive.All);
+		bool backMotor = (wheelDrive==JWheelDrive.Back || wheelDrive==JWheelDrive.All);
+		wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, frontMotor, axleFront.localPosition.y);
+		wheels[1] = SetWheelParams(wheelBack, axlelBack, 0, backMotor, axlelBack.localPosition.y);
 		
 		//settings
 		foreach (WheelData wheel in wheels) {
@@ -1492,8 +1492,8 @@ public class MotorControl : MonoBehaviour {
 			// minute 1, second 5, fraction "250", which displays as "1:05.250", and 7.99999 s
 			// displays as "0:08.000".
 			float t = Mathf.Round(timeRace*1000)/1000;
-			int minx = Mathf.FloorToInt(t) / 60;
-			int secs = Mathf.FloorToInt(t) - minx*60;
+			int mins = Mathf.FloorToInt(t) / 60;
+			int secs = Mathf.FloorToInt(t) - mins*60;
 			
 			float fl = -t + secs;
 			
@@ -1503,9 +1503,9 @@ public class MotorControl : MonoBehaviour {
 			
 			string timeDisp;
 			if (secs<10)
-				timeDisp = string.Empty+minx + ":" + "0"+secs;
+				timeDisp = string.Empty+mins + ":" + "0"+secs;
 			else
-				timeDisp = string.Empty+minx + ":" + secs;
+				timeDisp = string.Empty+mins + ":" + secs;
 			
 			timeDisp = timeDisp +"." + fls ;
 			
@@ -1525,9 +1525,9 @@ public class MotorControl : MonoBehaviour {
 	
 	void updateCollider()
 	{
-		BoxCollider bos= collider as BoxCollider;
+		BoxCollider box= collider as BoxCollider;
 		
-		Vector3 vec= bos.size;
+		Vector3 vec= box.size;
 		
 		increment ++;
 		
@@ -1539,9 +1539,9 @@ public class MotorControl : MonoBehaviour {
 		}
 		else
 			vec.z=78;
-		if (bos != null)
+		if (box != null)
 		{
-			bos.size=vec;	
+			box.size=vec;	
 		}
 	}
 	

@@ -10,10 +10,10 @@ public class RearLookAt : MonoBehaviour {
 	  /// </summary>
 	  void Update() {
 		    // direction from target to this object
-		    Vector3 right = transform.localPosition - target.localPosition;
+		    Vector3 direction = transform.localPosition - target.localPosition;
 		 
 		    // create the new rotation
-		    Quaternion rot = Quaternion.LookRotation(right);
+		    Quaternion rot = Quaternion.LookRotation(direction);
  		    // and apply it
 		    transform.localRotation = rot;
 	  }

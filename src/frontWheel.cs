@@ -59,10 +59,10 @@ public class frontWheel : MonoBehaviour {
 			timpReset = 0;
 			spreReset=false;
 			// Speed is cleared on the controller of the bike that was reset.
-			GameObject Player = transform.parent.parent.parent.gameObject;
-			Player.GetComponent<MotorControl>().accel = 0;
-			Player.GetComponent<MotorControl>().speed = 0;
-			Player.GetComponent<MotorControl>().wantedRPM = 0;
+			GameObject moto = transform.parent.parent.parent.gameObject;
+			moto.GetComponent<MotorControl>().accel = 0;
+			moto.GetComponent<MotorControl>().speed = 0;
+			moto.GetComponent<MotorControl>().wantedRPM = 0;
 			
 			
 		}
