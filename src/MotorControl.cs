@@ -630,9 +630,9 @@ public class MotorControl : MonoBehaviour {
 				cpPassed[nr-1]=true;
 			}
 			
-			// Wraps after 13 whatever maxCp holds. After this, nr points at the next checkpoint to
-			// reach.
-			if(nr<13)
+			// Wraps after the last checkpoint, maxCp. After this, nr points at the next checkpoint
+			// to reach.
+			if(nr<maxCp)
 				nr++;
 			else
 				nr=1;
