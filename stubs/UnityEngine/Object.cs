@@ -77,8 +77,7 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type type) { return Attach((Component)Activator.CreateInstance(type)); }
+		public T AddComponent<T>() where T : Component { return (T)Attach(Activator.CreateInstance<T>()); }
 
 		internal Component Attach(Component c)
 		{
@@ -89,8 +88,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
+		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
