@@ -1028,8 +1028,7 @@ public class MotorControl : MonoBehaviour {
 				listaFinala.Add(name);
 			else
 			{
-				if(!listaFinala.Contains(PlayerPrefs.GetString("name")))
-					listaFinala.Add(PlayerPrefs.GetString("name"));
+				listaFinala.Add(PlayerPrefs.GetString("name"));
 				
 				if(pozz<3)
 					setOther2(getIndexOfPlayer());
